@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ObdanorHandler : MonoBehaviour
+{
+
+
+    public void LogoClicked(string url)
+    {
+
+        Application.OpenURL(Utility.ValidateUrl(url));
+    }
+
+
+}
