@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class Utility 
+public partial class Utility 
 {
     /// <summary>
     /// An empty list does nothing.
@@ -33,11 +33,6 @@ public static class Utility
     public static void OpenUrl(string url)
     {
         Application.OpenURL(ValidateUrl(url));
-    }
-    
-    public static string ValidateUrl(string url)
-    {
-        return url.StartsWith("http://") || url.StartsWith("https://") ? url : "http://" + url;
     }
 
 }

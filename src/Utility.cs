@@ -21,7 +21,7 @@ public class Constants : MonoBehaviour
     }
 }
 
-public class Utility : MonoBehaviour
+public partial class Utility : MonoBehaviour
 {
     private float markerWidth;
     private float markerHeight;

@@ -1,0 +1,5 @@
+public enum BuildStage
+{
+    Production,
+    Development
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LocalModelsController : MonoBehaviour
+{
+    public GameObject Obdanor, EvbeLor, BoomChikaPop, George, Fireworks;
+}

@@ -1,0 +1,5 @@
+public enum Plateform
+{
+    Android,
+    iOS
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Plays the response's audio as Halloween does.
+/// </summary>
+public class Turkey : Halloween
+{
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TutorialController : MonoBehaviour
+{
+    public string LibraryURL;
+    public string CreateURL;
+}
