@@ -43,6 +43,7 @@ public class FullScreenImageController : MonoBehaviour
         // The image stays transparent and the loader stays visible until the download ends. Every
         // enable downloads the URL again.
         DisableAlpha(true);
+        deviceIsIphoneX = DeviceInfo.GetiPhone() == iPhoneModel.iPhone_X;
         Loader.SetActive(true);
         StartCoroutine(LoadImage(ImageUrl));
     }

@@ -78,7 +78,7 @@ public class ProductManager : MonoBehaviour
         description.product_name = isStructured ? GetValueAt(2) : GetValue("application name");
         // In a structured sheet, rows 5 and 6 hold the two identifiers, and the platform field
         // picks between them.
-        description.product_identifier = isStructured ? (plateform == Plateform.Android ? GetValueAt(5) : GetValueAt(6)) : GetValue(plateform == Plateform.Android ? "ios identifier" : "android identifier");
+        description.product_identifier = isStructured ? (plateform == Plateform.Android ? GetValueAt(5) : GetValueAt(6)) : GetValue(plateform == Plateform.Android ? "android identifier" : "ios identifier");
         if (isStructured)
         {
             description.vuforia_license_key = GetValueAt(9);

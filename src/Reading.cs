@@ -35,7 +35,12 @@ public class Reading : MonoBehaviour
 
 	void Update()
 	{
-		
+		plane.texture = camTexture;
+		Result result = barcodeReader.Decode(camTexture.GetPixels32(), camTexture.width, camTexture.height);
+		if (result != null)
+		{
+			resultText.text = result.Text;
+		}
 	}
 
 	void OnDisable()
