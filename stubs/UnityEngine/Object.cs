@@ -100,6 +100,16 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>()
+        {
+            List<T> list = new List<T>();
+            foreach (Component c in components)
+            {
+                if (c is T found && !c.destroyed) list.Add(found);
+            }
+            return list.ToArray();
+        }
+
         /// <summary>Depth first over this object and its children, inactive ones included.</summary>
         public T GetComponentInChildren<T>()
         {
