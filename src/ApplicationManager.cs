@@ -16,10 +16,13 @@ public class ApplicationManager : GenericSingletonClass<ApplicationManager>
     {
         TrackablesController tc = TrackablesEventController;
         tc.OnTrackingLost(SimpleCloudHandler.jsonResponse);
-        Utility.SetActive(false, tc.FullscreenVideo, tc.videoController.gameObject, tc.youtubePlayer.gameObject,
+        Utility.SetActive(false, tc.FullscreenVideo, tc.videoController.gameObject, tc.videoController.video,
+            tc.youtubePlayer.gameObject, tc.youtubePlayer.Video2D, tc.youtubePlayer.Youtube2DControls,
             tc.audioController.gameObject, tc.translationController.gameObject, tc.imageController.gameObject,
-            tc.fullScreenImageController.gameObject, tc.ImageLibrary, tc.businessListingController.gameObject,
-            tc.businessListingControllerObserver.gameObject, tc.movieListingController.gameObject);
+            tc.imageController.Image.gameObject, tc.fullScreenImageController.gameObject, tc.ImageLibrary,
+            tc.businessListingController.gameObject, tc.businessListingControllerObserver.gameObject,
+            tc.movieListingController.gameObject, tc.actionBtnController.gameObject);
+        tc.customButtonsController.SetShapeButtonsVisibility(false);
         BackButton.SetActive(false);
         tc.DisableRecordingControls();
         SimpleCloudHandlerScript.DisableOnlyTracking();

@@ -48,6 +48,7 @@ public class ScanTests : SceneTest
         Assert.Equal(0.75f, tc.imageController.transform.localScale.z);
 
         scene.manager.ResetContent();
+        Assert.False(tc.imageController.Image.gameObject.activeSelf);
         Scan("{'type':'audio','arContentUrl':'file:///missing.mp3'}");
         Assert.Same(scene.manager.DefaultEventTrackableHandler.transform, tc.audioController.transform.parent);
         Lose();
