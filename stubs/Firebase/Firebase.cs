@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace Firebase
 {
-    public enum DependencyStatus { Available, UnavailableOther }
+    public enum DependencyStatus { Available }
 
     public sealed class FirebaseApp
     {
@@ -37,8 +37,6 @@ namespace Firebase.Database
             this.database = database;
             this.path = path;
         }
-
-        public string Key { get { return path.Length == 0 ? null : path[path.Length - 1]; } }
 
         public DatabaseReference Child(string pathString)
         {

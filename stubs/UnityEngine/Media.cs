@@ -88,6 +88,7 @@ namespace UnityEngine
     public class WWW
     {
         readonly Task<byte[]> download;
+        readonly string url;
         Texture2D decoded;
 
         public WWW(string url)
@@ -104,18 +105,14 @@ namespace UnityEngine
             });
         }
 
-        public string url { get; }
         public bool isDone { get { return download.IsCompleted; } }
         public string error { get { return isDone && !download.IsCompletedSuccessfully ? download.Exception.InnerException.Message : null; } }
         public byte[] bytes { get { return isDone && error == null ? download.Result : null; } }
         public Texture2D texture { get { return decoded ?? (bytes == null ? null : decoded = Texture2D.Decode(bytes)); } }
-        public AudioClip GetAudioClip() { return bytes == null ? null : new AudioClip { name = url, data = bytes }; }
+        public AudioClip GetAudioClip() { return bytes == null ? null : new AudioClip { name = url }; }
     }
 
-    public class AudioClip : Object
-    {
-        public byte[] data;
-    }
+    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
@@ -164,7 +161,6 @@ namespace UnityEngine
         public void SetTexture(string name, Texture value) { textures[name] = value; }
         public Texture GetTexture(string name) { return textures.TryGetValue(name, out Texture t) ? t : null; }
         public void SetColor(string name, Color value) { colors[name] = value; }
-        public Color GetColor(string name) { return colors.TryGetValue(name, out Color c) ? c : default(Color); }
     }
 
     public class Renderer : Component

@@ -56,8 +56,6 @@ namespace UnityEngine
         internal bool keepOnLoad;
         bool active = true;
 
-        public GameObject() : this("New Game Object") { }
-
         /// <summary>As in Unity, a RectTransform among the types replaces the object's Transform.</summary>
         public GameObject(string name, params Type[] types)
         {
