@@ -292,12 +292,13 @@ public class MainScene
     /// <summary>The QRScanning scene, built once QRController.QRScanning has loaded it.</summary>
     public Reading BuildQRScanning()
     {
-        Root("ARCamera").AddComponent<VuforiaBehaviour>();
+        GameObject camera = Root("ARCamera");
+        camera.AddComponent<VuforiaBehaviour>();
         GameObject scanner = Root("QRScanning");
         Reading reading = scanner.AddComponent<Reading>();
         reading.resultText = Child(scanner, "Result", true, typeof(Text)).GetComponent<Text>();
         reading.plane = Child(scanner, "Camera", true, typeof(RawImage)).GetComponent<RawImage>();
-        roots[roots.Count - 2].SetActive(true);
+        camera.SetActive(true);
         scanner.SetActive(true);
         return reading;
     }

@@ -39,9 +39,9 @@ namespace UnityEngine
                 return null;
             }
             Texture2D texture = new Texture2D(image.Width, image.Height) { pixels = new Color32[image.Width * image.Height] };
+            byte[] d = image.Data;
             for (int i = 0; i < texture.pixels.Length; i++)
             {
-                byte[] d = image.Data;
                 texture.pixels[i] = new Color32(d[4 * i], d[4 * i + 1], d[4 * i + 2], d[4 * i + 3]);
             }
             return texture;
