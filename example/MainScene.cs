@@ -112,8 +112,6 @@ public class MainScene
         contest.phoneInputField = Child(form, "Phone", true, typeof(InputField)).GetComponent<InputField>();
         contest.messagePump = messagePump;
 
-        learnMoreButton = tc.learnMoreButton = Child(canvas, "LearnMore", false, typeof(WebsiteButtonController), typeof(Text), typeof(Button), typeof(LearnMore));
-
         GameObject actions = Child(canvas, "ActionButtons", false);
         tc.actionBtnController = actions.AddComponent<ActionButtonsController>();
         tc.actionBtnController.buyButton = Child(actions, "Buy", false, typeof(WebsiteButtonController));
@@ -187,7 +185,8 @@ public class MainScene
         Strata.VideoController vc = tc.videoController = video.AddComponent<Strata.VideoController>();
         vc.attachedPlayer = Player(video);
         vc.FullScreenVideo = videoImage;
-        vc.WebsiteButton = Child(video, "Website", false, typeof(WebsiteButtonController));
+        vc.ShowControls = true;
+        vc.WebsiteButton = learnMoreButton = tc.learnMoreButton = Child(video, "Website", false, typeof(WebsiteButtonController), typeof(Text), typeof(Button), typeof(LearnMore));
         vc.PlayPause = Child(video, "PlayPause", false);
         vc.MuteUnmute = Child(video, "MuteUnmute", false);
         vc.Expand = Child(video, "Expand", false);
@@ -208,10 +207,7 @@ public class MainScene
         vbc.soundButton = Child(vbc.ButtonsPanel, "Sound", true, typeof(Image)).GetComponent<Image>();
         vbc.playpauseButton = Child(vbc.ButtonsPanel, "PlayPause", true, typeof(Image)).GetComponent<Image>();
         vbc.AS = video.GetComponent<AudioSource>();
-        ExpandVideo expand = vc.Expand.AddComponent<ExpandVideo>();
-        expand.videoButtonsController = vbc;
-        expand.Anchor = anchor;
-        expand.youtubeCustomButton = youtubeCustomButton;
+        Expand(vc.Expand, vbc, anchor, youtubeCustomButton);
         vc.WebsiteButton.AddComponent<UIPlacement>().anchor = anchor;
 
         GameObject youtube = Child(imageTarget, "YouTube", false, typeof(MeshRenderer), typeof(AspectRatioController), typeof(TransformationController));
@@ -228,7 +224,8 @@ public class MainScene
         yvc.WebsiteButton = Child(youtube, "Website", false, typeof(WebsiteButtonController));
         yvc.PlayPause = Child(youtube, "PlayPause", false);
         yvc.MuteUnmute = Child(youtube, "MuteUnmute", false);
-        yvc.Expand = Child(youtube, "Expand", false);
+        yvc.Expand = Child(youtube, "Expand");
+        Expand(yvc.Expand, vbc, anchor, youtubeCustomButton);
 
         tc.audioController = Audio(imageTarget, "Audio");
         tc.translationController = Audio(imageTarget, "Translation");
@@ -239,8 +236,8 @@ public class MainScene
         ic.Image = Child(image, "Image2D", false, typeof(RawImage)).GetComponent<RawImage>();
         ic.WebsiteButton = Child(image, "Website", false, typeof(WebsiteButtonController));
 
-        tc.BusinessListing3DButtons = Child(imageTarget, "BusinessButtons", false, typeof(BusinessListingController));
-        tc.BusinessListing3DButtonsObserver = Child(imageTarget, "BusinessButtonsObserver", false, typeof(BusinessListingController));
+        tc.BusinessListing3DButtons = Child(imageTarget, "BusinessButtons", false);
+        tc.BusinessListing3DButtonsObserver = Child(imageTarget, "BusinessButtonsObserver", false);
 
         GameObject models = Child(imageTarget, "Models");
         tc.threeDModelsController = models.AddComponent<ThreeDModelsController>();
@@ -276,6 +273,14 @@ public class MainScene
             field.SetValue(tc.localModelsController, Child(local, field.Name, false));
         }
         tc.localModelsController.Obdanor.AddComponent<ObdanorHandler>();
+    }
+
+    static void Expand(GameObject button, VideoButtonsController buttons, Transform anchor, GameObject youtubeCustomButton)
+    {
+        ExpandVideo expand = button.AddComponent<ExpandVideo>();
+        expand.videoButtonsController = buttons;
+        expand.Anchor = anchor;
+        expand.youtubeCustomButton = youtubeCustomButton;
     }
 
     static AudioController Audio(GameObject parent, string name)

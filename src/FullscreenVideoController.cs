@@ -238,12 +238,14 @@ public class FullscreenVideoController : MonoBehaviour, IPointerClickHandler
         {
             fullscreenControls.SetActive(false);
         }
+        ControlsVisible = false;
     }
 
     private void ShowControls()
     {
         VisibleTime = 0;
         fullscreenControls.SetActive(true);
+        ControlsVisible = true;
     }
 
     private void CheckWebsitePresent() {

@@ -36,6 +36,7 @@ public class VideoButtonsController : MonoBehaviour
         // The player is the VideoPlayer on the same object as the audio source, found again on
         // each enable.
         AttacedPlayer = (AS).gameObject.GetComponent<VideoPlayer>();
+        paused = !AttacedPlayer.isPlaying;
         if (GenericSingletonClass<ApplicationManager>.Instance.TrackablesEventController.videoController.ShowControls)
         {
             ButtonsPanel.SetActive(true);
@@ -117,10 +118,6 @@ public class VideoButtonsController : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// paused is not read from the player on enable, so it may disagree with isPlaying after
-    /// re-enable.
-    /// </summary>
     public void PlayButtonClicked()
     {
         if (!paused)

@@ -63,13 +63,13 @@ public class ContentTests : SceneTest
     [Fact]
     public void LinksOpenTheirUrls()
     {
-        SimpleCloudHandler.jsonResponse = new JsonResponse();
-        scene.learnMoreButton.SetActive(true);
+        Scan("{'type':'video','arContentUrl':'v.mp4','website':''}");
+        Until(() => scene.learnMoreButton.activeInHierarchy);
         Assert.False(scene.learnMoreButton.GetComponent<Button>().interactable);
         Assert.False(scene.learnMoreButton.GetComponent<Text>().enabled);
-        scene.learnMoreButton.SetActive(false);
-        SimpleCloudHandler.jsonResponse.website = "example.org";
-        scene.learnMoreButton.SetActive(true);
+        scene.manager.ResetContent();
+        Scan("{'type':'video','arContentUrl':'v.mp4','website':'example.org'}");
+        Until(() => scene.learnMoreButton.activeInHierarchy);
         Assert.True(scene.learnMoreButton.GetComponent<Button>().interactable);
         scene.learnMoreButton.GetComponent<WebsiteButtonController>().OnClick();
         Assert.Contains("OpenURL http://example.org", output.ToString());

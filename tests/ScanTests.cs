@@ -35,6 +35,28 @@ public class ScanTests : SceneTest
         Assert.False(tc.businessListingController.gameObject.activeSelf);
         Assert.True(tc.ScanButton.activeSelf);
         Assert.True(scene.cloud.CloudRecoEnabled);
+
+        tc.IsHeritageAR = true;
+        Scan("{'type':'3d','model':'globe'}");
+        scene.manager.ResetContent();
+        Scan("{'type':'card','video':'c.mp4'}");
+        Assert.False(tc.heritageButtons.activeSelf);
+        foreach (string first in new[] { "{'type':'card','video':'c.mp4'}", "{'type':'video','arContentUrl':'v.mp4','website':'a.example'}", "{'type':'movie','video':'m.mp4'}" })
+        {
+            scene.manager.ResetContent();
+            Scan(first);
+            Until(() => tc.videoController.VideoLoaded);
+            scene.manager.ResetContent();
+            Scan("{'type':'video','arContentUrl':'v.mp4'}");
+            Until(() => tc.videoController.VideoLoaded);
+            Assert.False(tc.BusinessListing3DButtons.activeSelf || tc.videoController.WebsiteButton.activeSelf || tc.movieListingController.gameObject.activeSelf);
+        }
+        Lose();
+        scene.manager.ResetContent();
+        Scan("{'type':'card'}");
+        scene.manager.ResetContent();
+        Lose();
+        Assert.False(tc.businessListingController.gameObject.activeSelf);
     }
 
     [Fact]
@@ -85,11 +107,11 @@ public class ScanTests : SceneTest
     {
         Scan("{'type':'card','phoneNumber':'555','emalAddress':'a@b.c'}");
         Assert.True(tc.BusinessListing3DButtons.activeSelf);
+        tc.businessListingController.SaveContact();
+        Assert.Contains("openContactsActivity(com.unity3d.player.UnityPlayer.currentActivity, 555, a@b.c", output.ToString());
         Lose();
         Assert.True(tc.businessListingController.gameObject.activeSelf);
         Assert.False(tc.BusinessListing3DButtons.activeSelf);
-        tc.businessListingController.SaveContact();
-        Assert.Contains("openContactsActivity(com.unity3d.player.UnityPlayer.currentActivity, 555, a@b.c", output.ToString());
 
         scene.manager.ResetContent();
         tc.IsObserverInteractive = true;

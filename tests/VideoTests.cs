@@ -15,6 +15,8 @@ public class VideoTests : SceneTest
         Until(() => tc.videoController.VideoLoaded);
         Lose();
         VideoButtonsController b = tc.videoButtonsController;
+        Assert.True(b.ButtonsPanel.activeSelf);
+        b.ClickBeahvior();
         Assert.False(b.ButtonsPanel.activeSelf);
         b.ClickBeahvior();
         Assert.True(b.ButtonsPanel.activeSelf);
@@ -37,7 +39,6 @@ public class VideoTests : SceneTest
     [Fact]
     public void TappingExpandOpensFullScreenAndTheYoutubePathHidesItsCustomButton()
     {
-        tc.videoController.ShowControls = true;
         Scan("{'type':'video','arContentUrl':'v.mp4'}");
         Assert.True(tc.videoController.Expand.activeSelf);
         Assert.Equal(0.4f, tc.videoController.Expand.transform.position.x, 4);
@@ -47,16 +48,19 @@ public class VideoTests : SceneTest
         Assert.Equal(1280f / 720, tc.videoController.FullScreenVideo.GetComponent<AspectRatioFitter>().aspectRatio, 4);
         Assert.False(tc.videoController.video.activeSelf);
         Assert.True(scene.fullscreenVideo.exitButton.activeSelf);
+        scene.fullscreenVideo.PlayPause();
         scene.fullscreenVideo.ExitFullScreen();
         Assert.False(tc.FullscreenVideo.activeSelf);
         Assert.True(tc.videoController.video.activeSelf);
         Assert.False(tc.videoController.GetComponent<MeshRenderer>().enabled);
+        tc.videoButtonsController.PlayButtonClicked();
+        Assert.True(Player.isPlaying);
 
         scene.manager.ResetContent();
         scene.fullscreenVideo.youtubeCustomButton.SetActive(true);
         Scan("{'type':'youtube_video','arContentUrl':'https://youtu.be/x'}");
         Until(() => tc.youtubePlayer.isVideoLoaded);
-        tc.videoController.Expand.SendMessage("OnMouseDown");
+        tc.YouTubevideoController.Expand.SendMessage("OnMouseDown");
         Assert.True(tc.FullscreenVideo.activeSelf);
         Assert.False(scene.fullscreenVideo.youtubeCustomButton.activeSelf);
         Assert.False(tc.customButtonsController.customButton.activeSelf);
@@ -106,6 +110,9 @@ public class VideoTests : SceneTest
         f.StopTouchingSeekBarHandle();
         Frames(61);
         Assert.False(f.fullscreenControls.activeSelf);
+        f.OnBlackBGClick();
+        Assert.True(f.fullscreenControls.activeSelf);
+        Frames(61);
         f.OnBlackBGClick();
         Assert.True(f.fullscreenControls.activeSelf);
         f.OnBlackBGClick();

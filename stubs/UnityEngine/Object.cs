@@ -145,9 +145,10 @@ namespace UnityEngine
         }
 
         /// <summary>How the host delivers OnMouseDown and OnMouseUp taps: every script on the object
-        /// that has the method gets the call.</summary>
+        /// that has the method gets the call. An inactive object gets no message.</summary>
         public void SendMessage(string methodName)
         {
+            if (!activeInHierarchy) return;
             foreach (Component c in components.ToArray())
             {
                 if (c is MonoBehaviour m) m.Send(methodName);
