@@ -93,7 +93,7 @@ public class EnterContest : MonoBehaviour
         string emailName = emailArray[0];
         string emailDomainName = emailArray[1];
 
-        if (!emailDomainName.Contains("."))
+        if (emailName.Length == 0 || !emailDomainName.Contains("."))
         {
             Debug.Log("\"" + email + "\" is not a valid email address");
             return false;

@@ -55,9 +55,9 @@ public class FirebaseManager : MonoBehaviour
             if (dependencyStatus == DependencyStatus.Available)
             {
                 app = FirebaseApp.DefaultInstance;
+                root = FirebaseDatabase.DefaultInstance.RootReference;
                 IsReady = true;
                 Debug.Log("Firebase is ready to use here. | IsReady: " + IsReady);
-                root = FirebaseDatabase.DefaultInstance.RootReference;
             }
             else
             {

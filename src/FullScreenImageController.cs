@@ -72,8 +72,10 @@ public class FullScreenImageController : MonoBehaviour
             DisableAlpha(false);
             GetComponentInChildren<Image>().enabled = true;
             // The aspect ratio is width divided by height, so a 1200×800 image gives 1.5.
-            fitter.aspectRatio = ((float)www.texture.width / www.texture.height);
-            GetComponentInChildren<RawImage>().texture = www.texture as Texture;
+            Texture2D texture = www.texture;
+            fitter.aspectRatio = ((float)texture.width / texture.height);
+            Destroy(GetComponentInChildren<RawImage>().texture);
+            GetComponentInChildren<RawImage>().texture = texture as Texture;
             Loader.SetActive(false);
             ImageLoaded = true;
             // Website images show the top panel and its grandchild (child 1, then child 0). Other
@@ -93,6 +95,7 @@ public class FullScreenImageController : MonoBehaviour
         {
             Debug.Log("error: " + www.error);
         }
+        www.Dispose();
     }
 
     /// <summary>

@@ -98,11 +98,10 @@ public class FullscreenVideoController : MonoBehaviour, IPointerClickHandler
 	}
 
     void Start() {
-        // Reads videoController even for YouTube content, so the observer icon follows the non
-        // YouTube player.
+        // The observer icon follows the player that OnEnable read for this type.
         if (GenericSingletonClass<ApplicationManager>.Instance.TrackablesEventController.IsObserverInteractive) {
             PlayPauseButton.GetComponent<RectTransform>().sizeDelta = new Vector2(212.6f, 237.8f);
-            if (GenericSingletonClass<ApplicationManager>.Instance.TrackablesEventController.videoController.attachedPlayer.isPlaying)
+            if ((SimpleCloudHandler.jsonResponse.type != "youtube_video" && SimpleCloudHandler.jsonResponse.type != "youtube_video_full_screen" ? GenericSingletonClass<ApplicationManager>.Instance.TrackablesEventController.videoController.attachedPlayer : GenericSingletonClass<ApplicationManager>.Instance.TrackablesEventController.YouTubevideoController.attachedPlayer).isPlaying)
             {
                 PlayPauseButton.sprite = PauseImageObserver;
             }

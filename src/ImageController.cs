@@ -29,8 +29,10 @@ public class ImageController : MonoBehaviour
         yield return www;
         if (www.error == null)
         {
-            GetComponent<MeshRenderer>().material.mainTexture = www.texture;
-            Image.texture = www.texture;
+            Texture2D texture = www.texture;
+            Destroy(Image.texture);
+            GetComponent<MeshRenderer>().material.mainTexture = texture;
+            Image.texture = texture;
             ImageLoaded = true;
             if (isWebsite)
             {
@@ -41,5 +43,6 @@ public class ImageController : MonoBehaviour
         {
             Debug.Log("error: " + www.error);
         }
+        www.Dispose();
     }
 }

@@ -65,7 +65,10 @@ public class LightController : MonoBehaviour {
         {
             lightObjects.SetActive(false);
             animController.Stop();
-            limiAS.Stop();
+            if (limiAS)
+            {
+                limiAS.Stop();
+            }
         }
         else
         {

@@ -361,8 +361,8 @@ public class TrackablesController : MonoBehaviour
     {
         DisableRecordingControls();
         DisableMinimizedRecordingControls();
-        Debug.Log("count: " + response.gallery.Count + " | capacity: " + response.gallery.Capacity);
-        for (int i = 0; i < response.gallery.Count; i++)
+        Debug.Log("count: " + response.gallery?.Count + " | capacity: " + response.gallery?.Capacity);
+        for (int i = 0; i < response.gallery?.Count; i++)
         {
             Debug.Log("url: " + response.gallery[i].imageUrl);
             Debug.Log("caption: " + response.gallery[i].imageCaption);

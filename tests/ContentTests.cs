@@ -21,6 +21,11 @@ public class ContentTests : SceneTest
         Assert.True(scene.manager.BackButton.activeSelf);
         Lose();
         Assert.True(Viewer.gameObject.activeSelf);
+        Texture first = Viewer.GetComponentInChildren<RawImage>().texture;
+        Viewer.gameObject.SetActive(false);
+        Viewer.gameObject.SetActive(true);
+        Until(() => Viewer.ImageLoaded);
+        Assert.True(first == null);
     }
 
     [Fact]

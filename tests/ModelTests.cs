@@ -6,21 +6,25 @@ public class ModelTests : SceneTest
     ThreeDModelsController Models { get { return tc.threeDModelsController; } }
 
     // Job 9: models.
-    [Fact]
-    public void TappingTheLightModelTogglesLightsSoundAndAnimation()
+    [Theory]
+    [InlineData("LumispaSound")]
+    [InlineData("NoSound")]
+    public void TappingTheLightModelTogglesLightsSoundAndAnimation(string soundName)
     {
+        AudioSource sound = Models.Lumispa.GetComponentInChildren<AudioSource>();
+        sound.gameObject.name = soundName;
         Scan("{'type':'3d','model':'lumispa'}");
         EngineHost.Frame();
         LightController light = Models.Lumispa.GetComponent<LightController>();
-        AudioSource sound = GameObject.Find("LumispaSound").GetComponent<AudioSource>();
         Models.Lumispa.SendMessage("OnMouseUp");
         Assert.True(light.lightObjects.activeSelf);
-        Assert.True(sound.isPlaying);
+        Assert.Equal(soundName == "LumispaSound", sound.isPlaying);
         Assert.Equal(WrapMode.Loop, light.animController.wrapMode);
         Assert.Equal(0, light.bottomLightAnim.playedState);
         Models.Lumispa.SendMessage("OnMouseUp");
         Assert.False(light.lightObjects.activeSelf);
         Assert.False(sound.isPlaying);
+        Assert.DoesNotContain("Exception", output.ToString());
     }
 
     [Fact]

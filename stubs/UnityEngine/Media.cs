@@ -85,11 +85,10 @@ namespace UnityEngine
     }
 
     /// <summary>A real download (http, https or file) off the main thread.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         readonly Task<byte[]> download;
         readonly string url;
-        Texture2D decoded;
 
         public WWW(string url)
         {
@@ -108,8 +107,11 @@ namespace UnityEngine
         public bool isDone { get { return download.IsCompleted; } }
         public string error { get { return isDone && !download.IsCompletedSuccessfully ? download.Exception.InnerException.Message : null; } }
         public byte[] bytes { get { return isDone && error == null ? download.Result : null; } }
-        public Texture2D texture { get { return decoded ?? (bytes == null ? null : decoded = Texture2D.Decode(bytes)); } }
+        /// <summary>Decodes anew on each read, as Unity makes a new texture each time.</summary>
+        public Texture2D texture { get { return bytes == null ? null : Texture2D.Decode(bytes); } }
         public AudioClip GetAudioClip() { return bytes == null ? null : new AudioClip { name = url }; }
+        /// <summary>The download holds nothing native here.</summary>
+        public void Dispose() { }
     }
 
     public class AudioClip : Object { }
