@@ -49,8 +49,8 @@ public class EnterContest : MonoBehaviour
             return;
         }
         // UTC text in year-first order, so stored entries sort by time when compared as strings.
-        string timeTamp = DateTime.UtcNow.ToString("yyyy/MM/dd HH:mm:ss");
-        Contest newContest = new Contest(nameInputField.text, emailInputField.text, phoneInputField.text, timeTamp);
+        string timeStamp = DateTime.UtcNow.ToString("yyyy/MM/dd HH:mm:ss");
+        Contest newContest = new Contest(nameInputField.text, emailInputField.text, phoneInputField.text, timeStamp);
         FirebaseScript.WriteNewContest(newContest, this);
     }
 

@@ -14,7 +14,7 @@ public class FullScreenImageController : MonoBehaviour
     public GameObject SettingsButton, ScanButton;
     public GameObject TopPannel;
     public bool isWebsite;
-    Transform trans;
+    Transform websiteButton;
     public GameObject fullScreenImage;
     private bool deviceIsIphoneX;
 
@@ -83,8 +83,8 @@ public class FullScreenImageController : MonoBehaviour
             if (isWebsite)
             {
                 TopPannel.SetActive(true);
-                trans = TopPannel.transform.GetChild(1).GetChild(0);
-                trans.gameObject.SetActive(true);
+                websiteButton = TopPannel.transform.GetChild(1).GetChild(0);
+                websiteButton.gameObject.SetActive(true);
             }
             else
             {
@@ -116,9 +116,9 @@ public class FullScreenImageController : MonoBehaviour
             TopPannel.transform.GetChild(1).GetChild(0).gameObject.SetActive(false);
         }
         isWebsite = false;
-        if (deviceIsIphoneX && trans)
+        if (deviceIsIphoneX && websiteButton)
         {
-            trans.localPosition = new Vector3(-90, 0, 0);
+            websiteButton.localPosition = new Vector3(-90, 0, 0);
         }
         fullScreenImage.transform.localScale = Vector3.one;
         GetComponentInChildren<ScrollRect>().normalizedPosition = new Vector2(0, 1);

@@ -5,13 +5,13 @@ public class LightController : MonoBehaviour {
     /// Static, so one value is shared by every LightController.
     /// </summary>
     public static bool _trackerfound = false;
-    GameObject lumiSPASpund;
+    GameObject lumispaSound;
     public GameObject lightObjects;
     public GameObject colliderObject;
     public Animation animController;
     public Animator animControllerLight;
     public Animator bottomLightAnim;
-    AudioSource limiAS;
+    AudioSource lumispaAudio;
     /// <summary>
     /// Static and shared. While false, Update switches the lights and sound off on every frame.
     /// </summary>
@@ -21,11 +21,11 @@ public class LightController : MonoBehaviour {
         Debug.Log("Light Controller Started");
         // Looked up by scene object name once at start. It stays null when no object has that
         // name.
-        lumiSPASpund = GameObject.Find("LumispaSound");
-        if (lumiSPASpund != null)
+        lumispaSound = GameObject.Find("LumispaSound");
+        if (lumispaSound != null)
         {
-            limiAS = lumiSPASpund.GetComponent<AudioSource>();
-            print(limiAS);
+            lumispaAudio = lumispaSound.GetComponent<AudioSource>();
+            print(lumispaAudio);
         }
         lightObjects.SetActive(false);
         animController.Stop();
@@ -35,9 +35,9 @@ public class LightController : MonoBehaviour {
         DisableModelAnimationAndSound();
     }
     void DisableModelAnimationAndSound() {
-        if (limiAS)
+        if (lumispaAudio)
         {
-            limiAS.Stop();
+            lumispaAudio.Stop();
         }
         lightObjects.SetActive(false);
         animController.Stop();
@@ -65,17 +65,17 @@ public class LightController : MonoBehaviour {
         {
             lightObjects.SetActive(false);
             animController.Stop();
-            if (limiAS)
+            if (lumispaAudio)
             {
-                limiAS.Stop();
+                lumispaAudio.Stop();
             }
         }
         else
         {
-            if (limiAS)
+            if (lumispaAudio)
             {
-                Debug.LogError("limiAS is not null");
-                limiAS.Play();
+                Debug.LogError("lumispaAudio is not null");
+                lumispaAudio.Play();
 
             }
             if (lightObjects)

@@ -1362,7 +1362,7 @@ public class TrackablesController : MonoBehaviour
     
     private void EnableYoutubeFull(JsonResponse response)
     {
-        InitializeYoutTubeFullscreen(response);
+        InitializeYouTubeFullscreen(response);
     }
 
     /// <summary>
@@ -1522,7 +1522,7 @@ public class TrackablesController : MonoBehaviour
     /// Full-screen YouTube: player controls are on, there is no 2D plane, and the mesh renderer is
     /// set with true before the player is activated.
     /// </summary>
-    void InitializeYoutTubeFullscreen(JsonResponse response)
+    void InitializeYouTubeFullscreen(JsonResponse response)
     {
         youtubePlayer.youtubeUrl = response.arContentUrl;
         youtubePlayer.showPlayerControls = true;

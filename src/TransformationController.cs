@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class TransformationController : MonoBehaviour
 {
-    private float mHight;
+    private float mHeight;
     private float mWidth;
-    private float cHight;
+    private float cHeight;
     private float cWidth;
     private float x;
     private float y;
@@ -16,9 +16,9 @@ public class TransformationController : MonoBehaviour
 
     void OnEnable()
     {
-        mHight = SimpleCloudHandler.jsonResponse.location.height;
+        mHeight = SimpleCloudHandler.jsonResponse.location.height;
         mWidth = SimpleCloudHandler.jsonResponse.location.width;
-        cHight = SimpleCloudHandler.jsonResponse.location.cheight;
+        cHeight = SimpleCloudHandler.jsonResponse.location.cheight;
         cWidth = SimpleCloudHandler.jsonResponse.location.cWidth;
         x = SimpleCloudHandler.jsonResponse.location.x;
         y = SimpleCloudHandler.jsonResponse.location.y;
@@ -28,34 +28,34 @@ public class TransformationController : MonoBehaviour
     void Update()
     {
         // Zero content size means no placement data, so the position is not touched.
-        if (cWidth != 0 && cHight != 0)
+        if (cWidth != 0 && cHeight != 0)
         {
             // y- axis calculation
-            float cutOfHeight = cHight / 2;
+            float halfHeight = cHeight / 2;
             // Offset of the content centre from the marker centre in marker heights, e.g. y=100,
-            // cHight=200, mHight=800 gives 0.125+0.125-0.5=-0.25.
-            float posY = (y / mHight) + (cutOfHeight / mHight) - 0.5f;
+            // cHeight=200, mHeight=800 gives 0.125+0.125-0.5=-0.25.
+            float posY = (y / mHeight) + (halfHeight / mHeight) - 0.5f;
             //x-axis calculation
-            float cutOfWidth = cWidth / 2;
-            float posX = (x / mWidth) + (cutOfWidth / mWidth) - 0.5f;
-            float whDiff = mHight / mWidth;
+            float halfWidth = cWidth / 2;
+            float posX = (x / mWidth) + (halfWidth / mWidth) - 0.5f;
+            float heightToWidth = mHeight / mWidth;
             float newPosy = posY;
 
             // Only the shorter marker side is scaled down, by the height to width ratio, so both
             // axes share the longer side as unit length.
-            if (whDiff <= 1)
+            if (heightToWidth <= 1)
             {
-                newPosy = whDiff * posY;
+                newPosy = heightToWidth * posY;
             }
 
-            float hwDiff = mWidth / mHight;
+            float widthToHeight = mWidth / mHeight;
             float newPosx = posX;
-            if (hwDiff <= 1)
+            if (widthToHeight <= 1)
             {
-                newPosx = hwDiff * posX;
+                newPosx = widthToHeight * posX;
             }
             // Guards the divisions above; with a zero marker size the position is left as it was.
-            if(mWidth != 0 && mHight != 0)
+            if(mWidth != 0 && mHeight != 0)
             {
                 // Marker height maps to negative local z, and 0.03 lifts the content just above
                 // the marker plane.

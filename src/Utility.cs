@@ -151,8 +151,8 @@ public partial class Utility : MonoBehaviour
     {
         AndroidJavaClass activityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = activityClass.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaClass ccclass = new AndroidJavaClass("com.strata.androidvideoplayerlibrary.MainActivity");
-        ccclass.CallStatic("launchVideoPlayerActivity", new object[] { currentActivity, url, website });
+        AndroidJavaClass mainActivityClass = new AndroidJavaClass("com.strata.androidvideoplayerlibrary.MainActivity");
+        mainActivityClass.CallStatic("launchVideoPlayerActivity", new object[] { currentActivity, url, website });
     }
 
     /// <summary>
@@ -162,7 +162,7 @@ public partial class Utility : MonoBehaviour
     {
         AndroidJavaClass activityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = activityClass.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaClass ccclass = new AndroidJavaClass("com.strata.androidvideoplayerlibrary.MainActivity");
-        ccclass.CallStatic("openContactsActivity", new object[] { currentActivity, phoneNumber, email,twitter,linkedIn,website,fName,lName,company });
+        AndroidJavaClass mainActivityClass = new AndroidJavaClass("com.strata.androidvideoplayerlibrary.MainActivity");
+        mainActivityClass.CallStatic("openContactsActivity", new object[] { currentActivity, phoneNumber, email,twitter,linkedIn,website,fName,lName,company });
     }
 }
