@@ -75,7 +75,7 @@ public class FullScreenImageController : MonoBehaviour
             Texture2D texture = www.texture;
             fitter.aspectRatio = ((float)texture.width / texture.height);
             Destroy(GetComponentInChildren<RawImage>().texture);
-            GetComponentInChildren<RawImage>().texture = texture as Texture;
+            GetComponentInChildren<RawImage>().texture = texture;
             Loader.SetActive(false);
             ImageLoaded = true;
             // Website images show the top panel and its grandchild (child 1, then child 0). Other

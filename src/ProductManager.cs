@@ -164,8 +164,7 @@ public class ProductManager : MonoBehaviour
 
             if (row.Contains(key.ToLower()))
             {
-                int index = i;
-                string val = GetValueAt(index + 1);
+                string val = GetValueAt(i + 1);
 
                 // Values whose key mentions "secret" are masked in the log.
                 if (ouputLogs) Debug.Log("[Key: " + key + " | Value: " + (key.ToLower().Contains("secret") ? "********" : val) + " ]");

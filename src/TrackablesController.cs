@@ -1418,12 +1418,11 @@ public class TrackablesController : MonoBehaviour
     /// </summary>
     public void InitializeLocalFullScreenVideo(string url)
     {
-            JsonResponse response = null;
             DisableRecordingControls();
             DisableMinimizedRecordingControls();
             
             videoController.ClipURL = url;
-            Utility.setScaleAndPositionValues(response, videoController.gameObject);        
+            Utility.setScaleAndPositionValues(null, videoController.gameObject);        
             videoController.gameObject.SetActive(true);
     }
 
