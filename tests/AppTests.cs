@@ -21,7 +21,7 @@ public class AppTests : SceneTest
         scene.contest.phoneInputField.text = phone;
     }
 
-    // Job 6: enter the contest.
+    // Enter the contest.
     [Fact]
     public void ContestEntryIsStoredOnce()
     {
@@ -66,7 +66,7 @@ public class AppTests : SceneTest
         Assert.False(scene.contestPanel.activeSelf);
     }
 
-    // Job 11: developer, clear cache.
+    // Developer, clear cache.
     [Fact]
     public void ClearCacheOpensTheContestFormAgain()
     {
@@ -89,7 +89,7 @@ public class AppTests : SceneTest
         return string.Join("\r\n", Enumerable.Range(1, 20).Select(i => "row " + i + ",p" + i + ",d" + i));
     }
 
-    // Job 7: product sheets.
+    // Product sheets.
     [Fact]
     public void ProductSheetIsReadAndApplied()
     {
@@ -142,7 +142,7 @@ public class AppTests : SceneTest
         Assert.Contains("No project sheet exists", output.ToString());
     }
 
-    // Job 8: scan a QR code.
+    // Scan a QR code.
     [Fact]
     public void QRSceneReadsTheCodeTheCameraSees()
     {

@@ -6,7 +6,7 @@ public class ContentTests : SceneTest
 {
     FullScreenImageController Viewer { get { return tc.fullScreenImageController; } }
 
-    // Job 5: full-screen image.
+    // Full-screen image.
     [Fact]
     public void FullScreenImageShowsTheDownloadedImage()
     {
@@ -64,7 +64,7 @@ public class ContentTests : SceneTest
         }
     }
 
-    // Job 10: links.
+    // Links.
     [Fact]
     public void LinksOpenTheirUrls()
     {
@@ -87,7 +87,7 @@ public class ContentTests : SceneTest
         Assert.Equal("http://a.example", Utility.ValidateUrl("http://a.example"));
     }
 
-    // Job 12: device model.
+    // Device model.
     [Fact]
     public void DeviceModelNamesTheIPhone()
     {

@@ -5,7 +5,7 @@ public class ModelTests : SceneTest
 {
     ThreeDModelsController Models { get { return tc.threeDModelsController; } }
 
-    // Job 9: models.
+    // Models.
     [Theory]
     [InlineData("LumispaSound")]
     [InlineData("NoSound")]

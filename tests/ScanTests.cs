@@ -6,7 +6,7 @@ public class ScanTests : SceneTest
 {
     const string Location = "'location':{'x':100,'y':100,'width':800,'height':600,'cWidth':400,'cheight':300}";
 
-    // Job 1: scan an image, see its content.
+    // Scan an image, see its content.
     [Fact]
     public void ScannedVideoPlaysOnTheImageAndStaysIn2DAfterTheLoss()
     {
@@ -24,7 +24,7 @@ public class ScanTests : SceneTest
         Assert.True(tc.videoController.attachedPlayer.isPlaying);
     }
 
-    // Job 2: back to scanning.
+    // Back to scanning.
     [Fact]
     public void BackButtonResetsToScanning()
     {

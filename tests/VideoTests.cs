@@ -7,7 +7,7 @@ public class VideoTests : SceneTest
 {
     VideoPlayer Player { get { return tc.videoController.attachedPlayer; } }
 
-    // Job 3: video buttons on the image.
+    // Video buttons on the image.
     [Fact]
     public void VideoButtonsToggleControlsSoundAndPlayback()
     {
@@ -66,7 +66,7 @@ public class VideoTests : SceneTest
         Assert.False(tc.customButtonsController.customButton.activeSelf);
     }
 
-    // Job 4: full-screen video.
+    // Full-screen video.
     [Fact]
     public void FullScreenVideoShowsItsTimesAndControls()
     {
